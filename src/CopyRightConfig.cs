@@ -1,0 +1,9 @@
+using System;
+
+namespace SelveTra
+{
+    public class CopyRightConfig
+    {
+        public string Version;
+    }
+}
