@@ -10,7 +10,7 @@ namespace SelveTra
     /// </summary>
     public enum ReplyPackageResult
     {
-        ok = 0, //些标志位为回复命令的操作还是执行成功了的
+        Success = 0, //些标志位为回复命令的操作还是执行成功了的
         scrInfoErr = 1,
         recvErrResp = 2,
         hardwareExcp = 3,

@@ -98,7 +98,7 @@ namespace SelveTra.Log
                     }
                     catch (Exception ex)
                     {
-                        LCT.GigabitSystem.Log.SystemLogCtrl.Error(ex.ToString());
+                        Nova.LCT.GigabitSystem.Log.SystemLogCtrl.Error(ex.ToString());
                     }
                 }
             }

@@ -48,7 +48,7 @@ namespace Nova.LCT.FloorTileScreen.Common
         {
             byte[] byteValue = new byte[MaxIniBufferSize];
             var fullPathName = new FileInfo(filePath).FullName;
-            GetPrivateProfileString(Encoding.UTF8.GetBytes(sectionName), Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes("NULL"), byteValue, MaxIniBufferSize, fullPathName);
+            GetPrivateProfileString(Encoding.UTF8.GetBytes(sectionName + "\0"), Encoding.UTF8.GetBytes(key + "\0"), Encoding.UTF8.GetBytes("NULL\0"), byteValue, MaxIniBufferSize, fullPathName);
             value = Encoding.UTF8.GetString(byteValue).TrimEnd('\0').Trim();
         }
 
@@ -62,7 +62,7 @@ namespace Nova.LCT.FloorTileScreen.Common
         public void PutSetting(string sectionName, string key, string value, string filePath)
         {
             var fullPathName = new FileInfo(filePath).FullName;
-            WritePrivateProfileString(Encoding.UTF8.GetBytes(sectionName), Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(value), fullPathName);
+            WritePrivateProfileString(Encoding.UTF8.GetBytes(sectionName + "\0"), Encoding.UTF8.GetBytes(key + "\0"), Encoding.UTF8.GetBytes(value + "\0"), fullPathName);
         }
 
         #region 
