@@ -68,7 +68,7 @@ namespace SelveTra
             xsecond += xdatenow.Minute * minute;
             xsecond += xdatenow.Hour * hour;
             xsecond += (xdatenow.Day - 1) * day;
-            if (DateTime.IsLeapYear(xdatenow.Year))
+            if (DateTime.IsLeapYear(xdatenow.Year) && xdatenow.Month > 2)
             {
                 xsecond += (iXdate[xdatenow.Month - 1] + 1) * day;
             }
@@ -579,7 +579,7 @@ namespace SelveTra
                 var newRows = dtOne.AsEnumerable().Except(dtTwo.AsEnumerable(), DataRowComparer.Default);
                 //获取另一个表中有，本表中没有的记录；  
                 var oldRows = dtTwo.AsEnumerable().Except(dtOne.AsEnumerable(), DataRowComparer.Default);
-                if (newRows.Any() && oldRows.Any())
+                if (!newRows.Any() && !oldRows.Any())
                     return true;
                 foreach (var row in newRows)
                 {
@@ -656,6 +656,7 @@ namespace SelveTra
                     bList.Add(array[i]);
                 }
             }
+            builder.Append(Chr1(bList.ToArray()));
             return builder.ToString();
         }
 
@@ -773,15 +774,10 @@ namespace SelveTra
         /// <param name="processName"></param>
         public static void StopProcess(string processName)
         {
-            ProcessStartInfo info = new ProcessStartInfo(processName);
-
-            info.UseShellExecute = false;
-            info.CreateNoWindow = true;
-            info.WindowStyle = ProcessWindowStyle.Hidden;
-            info.RedirectStandardOutput = true;
-            Process p = new Process();
-            p.StartInfo = info;
-            p.Close();//把进程先关闭了
+            foreach (Process p in Process.GetProcessesByName(processName))
+            {
+                p.Kill();
+            }
         }
 
         /// <summary>

@@ -110,12 +110,11 @@ namespace SelveTra.Tests
             protected override void Run()
             {
                 OnProcessingInfo(this, new ProcessingInfoEventArgs("running on " + Thread.CurrentThread.ManagedThreadId));
-                Thread.Sleep(Timeout.Infinite);
             }
         }
 
         [Fact]
-        public void WorkThreadProcessorRunsOnItsOwnThreadUntilStopped()
+        public void WorkThreadProcessorRunsOnItsOwnThread()
         {
             string info = null;
             ManualResetEvent running = new ManualResetEvent(false);

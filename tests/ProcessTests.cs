@@ -1,0 +1,48 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SelveTra.Tests
+{
+    public class ProcessTests
+    {
+        [Fact]
+        public void CommandsReturnTheirOutput()
+        {
+            string mark = Guid.NewGuid().ToString("N");
+            Assert.Equal("hello\n", CommonHelper.ExecCmd("echo hello"));
+            Assert.Equal(mark + "\n", CommonHelper.ExecCmd("echo " + mark, true));
+            Assert.Contains(mark, File.ReadAllText(Path.Combine(Application.StartupPath, "LctLog", "Log", "Log", DateTime.Now.ToString("yyyyMMdd") + ".log")));
+            Assert.Equal("two\n", CommonHelper.ExecCmd2("echo two"));
+            Assert.Equal("vbs\n", CommonHelper.ExecVBS("/C echo vbs", null));
+
+            string script = Path.Combine(Path.GetTempPath(), mark + ".sh");
+            File.WriteAllText(script, "#!/bin/sh\necho batch $1\n");
+            CommonHelper.ExecCmd("chmod +x " + script);
+            Assert.Equal("batch backup\n", CommonHelper.ExecBatch(script, "backup"));
+        }
+
+        [Fact]
+        public void ACommandPastItsTimeOutGivesFalse()
+        {
+            Assert.Equal("false", CommonHelper.ExecCmd3("sleep 11"));
+        }
+
+        [Fact]
+        public void ProcessesAreFoundByNameAndStopped()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string program = Path.Combine(dir, "stoptest");
+            File.Copy("/bin/sleep", program);
+            CommonHelper.ExecCmd("chmod +x " + program);
+            Process process = Process.Start(program, "60");
+            Assert.Equal(program, CommonHelper.GetProcessPath("stoptest"));
+            CommonHelper.StopProcess("stoptest");
+            Assert.True(process.WaitForExit(5000));
+            Assert.Equal("", CommonHelper.GetProcessPath("stoptest"));
+        }
+    }
+}
