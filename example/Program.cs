@@ -27,6 +27,12 @@ namespace SelveTra.Example
 
     internal static class Program
     {
+        private static string LastLine(string file)
+        {
+            string[] lines = File.ReadAllLines(file);
+            return lines[lines.Length - 1];
+        }
+
         private static void Main()
         {
             // XML settings: LctConfig\Config.xml beside the program, made from the defaults on first use
@@ -36,9 +42,9 @@ namespace SelveTra.Example
 
             // Logs: LctLog\Log\Log\<yyyyMMdd>.log and Log\ErrLog.txt
             Log.Log.LogInfo("example started");
-            Console.WriteLine("Log wrote Info line to LctLog\\Log\\Log\\" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+            Console.WriteLine("Log wrote: " + LastLine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LctLog", "Log", "Log", DateTime.Now.ToString("yyyyMMdd") + ".log")));
             LogHelpers.RecordErrorInfo("example error record");
-            Console.WriteLine("LogHelpers wrote: " + File.ReadAllText(Path.Combine("Log", "ErrLog.txt")).Trim().Split('\n')[0]);
+            Console.WriteLine("LogHelpers wrote: " + LastLine(Path.Combine("Log", "ErrLog.txt")));
 
             // Two actions in order off this thread; the result comes back to the callback
             ManualResetEvent done = new ManualResetEvent(false);
