@@ -50,7 +50,8 @@ namespace SelveTra.Tests
             Assert.DoesNotContain(off, Read(DayFile("Log")));
             Assert.Matches(@"\[Debug [^\]]+\] " + on, Read(DayFile("Log")));
             Assert.DoesNotContain(on, Read(DayFile("MarsProxyLog")));
-            Assert.Equal(on + "\r\n", Read(DayFile("MonitorRefreshLog")).Substring(Read(DayFile("MonitorRefreshLog")).Length - on.Length - 2));
+            Assert.DoesNotContain("] " + on, Read(DayFile("MonitorRefreshLog")));
+            Assert.EndsWith(on + "\r\n", Read(DayFile("MonitorRefreshLog")));
         }
 
         [Fact]
