@@ -730,9 +730,10 @@ namespace SelveTra
                 // 启动 Cmd 进程
                 System.Diagnostics.Process process = new System.Diagnostics.Process() { StartInfo = psi };
                 process.Start();
-                process.WaitForExit();
                 // 读取输出流
-                return process.StandardOutput.ReadToEnd();
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
             }
             catch (System.Exception ex)
             {
@@ -761,8 +762,10 @@ namespace SelveTra
             p.StartInfo = info;
             if (p.Start())
             {
-                p.WaitForExit();
                 strOutput = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                if (outPutToLog)
+                    Log.Log.LogInfo(strOutput);
             }
             p.Close();
             return strOutput;
@@ -801,8 +804,8 @@ namespace SelveTra
 
             if (p.Start())
             {
-                p.WaitForExit();
                 strOutput = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
                 if (outPutToLog)
                     Log.Log.LogInfo(strOutput);
             }
@@ -825,8 +828,8 @@ namespace SelveTra
 
             if (p.Start())
             {
-                p.WaitForExit();
                 strOutput = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
             }
 
             p.Close();

@@ -87,6 +87,8 @@ namespace SelveTra.Tests
             LogHelpers.RecordInfo_JSON("{\"a\":2}", "info.json", "Json");
             Assert.Equal("{\"a\":2}", LogHelpers.ReadFileContext("info.json", "Json").Trim());
             Assert.Equal("", LogHelpers.ReadFileContext("info.json", "NoSuchFolder"));
+            LogHelpers.RecordInfo_JSON("{\"a\":3}", "plain.json");
+            Assert.Equal("{\"a\":3}", LogHelpers.ReadFileContext("plain.json").Trim());
 
             string today = Path.Combine("log", DateTime.Now.ToString("yyyy-MM-dd"));
             LogHelpers.WriteLog(mark, "dated");

@@ -107,9 +107,16 @@ namespace SelveTra.Tests
 
         private class InfoProcessor : BaseWorkThreadProcessor
         {
+            public Thread Worker;
+
             protected override void Run()
             {
-                OnProcessingInfo(this, new ProcessingInfoEventArgs("running on " + Thread.CurrentThread.ManagedThreadId));
+                Worker = Thread.CurrentThread;
+                while (true)
+                {
+                    OnProcessingInfo(this, new ProcessingInfoEventArgs("running on " + Thread.CurrentThread.ManagedThreadId));
+                    Thread.Sleep(10);
+                }
             }
         }
 
@@ -124,6 +131,7 @@ namespace SelveTra.Tests
             Assert.True(running.WaitOne(5000));
             Assert.NotEqual("running on " + Thread.CurrentThread.ManagedThreadId, info);
             processor.Stop();
+            Assert.True(processor.Worker.Join(5000));
         }
 
         private class CountTimer : BaseTimer

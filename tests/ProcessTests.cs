@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -13,8 +14,9 @@ namespace SelveTra.Tests
         {
             string mark = Guid.NewGuid().ToString("N");
             Assert.Equal("hello\n", CommonHelper.ExecCmd("echo hello"));
+            string log = Path.Combine(Application.StartupPath, "LctLog", "Log", "Log", DateTime.Now.ToString("yyyyMMdd") + ".log");
             Assert.Equal(mark + "\n", CommonHelper.ExecCmd("echo " + mark, true));
-            Assert.Contains(mark, File.ReadAllText(Path.Combine(Application.StartupPath, "LctLog", "Log", "Log", DateTime.Now.ToString("yyyyMMdd") + ".log")));
+            Assert.Contains(mark, File.ReadAllText(log));
             Assert.Equal("two\n", CommonHelper.ExecCmd2("echo two"));
             Assert.Equal("vbs\n", CommonHelper.ExecVBS("/C echo vbs", null));
 
@@ -22,6 +24,11 @@ namespace SelveTra.Tests
             File.WriteAllText(script, "#!/bin/sh\necho batch $1\n");
             CommonHelper.ExecCmd("chmod +x " + script);
             Assert.Equal("batch backup\n", CommonHelper.ExecBatch(script, "backup"));
+            CommonHelper.ExecBatch(script, mark + "batch", true);
+            Assert.Contains(mark + "batch", File.ReadAllText(log));
+            Task<string> large = Task.Run(() => CommonHelper.ExecCmd("seq 1 30000"));
+            Assert.True(large.Wait(10000));
+            Assert.Equal(168894, large.Result.Length);
         }
 
         [Fact]

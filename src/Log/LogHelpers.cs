@@ -14,7 +14,7 @@ namespace SelveTra.Log
         {
             try
             {
-                if (!Directory.Exists(firstFolderName))
+                if (!firstFolderName.IsNullOrEmpty() && !Directory.Exists(firstFolderName))
                 {
                     Directory.CreateDirectory(firstFolderName);
                 }
@@ -40,7 +40,7 @@ namespace SelveTra.Log
         {
             try
             {
-                if (!Directory.Exists(firstFolderName))
+                if (!firstFolderName.IsNullOrEmpty() && !Directory.Exists(firstFolderName))
                 {
                     Directory.CreateDirectory(firstFolderName);
                 }
@@ -63,7 +63,7 @@ namespace SelveTra.Log
         {
             try
             {
-                if (!Directory.Exists(firstFolderName))
+                if (!firstFolderName.IsNullOrEmpty() && !Directory.Exists(firstFolderName))
                 {
                     Directory.CreateDirectory(firstFolderName);
                 }
@@ -85,7 +85,7 @@ namespace SelveTra.Log
         {
             try
             {
-                if (!Directory.Exists(firstFolderName))
+                if (!firstFolderName.IsNullOrEmpty() && !Directory.Exists(firstFolderName))
                 {
                     return "";
                 }

@@ -62,7 +62,7 @@ namespace SelveTra.Other
 
             if (_workThread != null)
             {
-                if (_workThread.ThreadState == ThreadState.Running)
+                if (_workThread.IsAlive)
                 {
                     _workThread.Abort();
                 }
