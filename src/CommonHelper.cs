@@ -602,7 +602,7 @@ namespace SelveTra
             {
                 ex.ToString();
                 Log.Log.LogError(ex.Message);
-                return true;
+                return false;
             }
         }
 
@@ -724,7 +724,7 @@ namespace SelveTra
                 // 创建启动信息
                 System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo();
                 psi.FileName = "cmd.exe";
-                psi.Arguments = path;
+                psi.Arguments = string.Format("/C {0} {1}", path, args);
                 psi.UseShellExecute = false;
                 psi.RedirectStandardOutput = true;
                 // 启动 Cmd 进程
@@ -1248,7 +1248,7 @@ namespace SelveTra
             {
                 return false;
             }
-            return true;
+            return Array.TrueForAll(ips, x => byte.TryParse(x, out byte part));
         }
 
         public static T GetEnum<T>(string value)
@@ -1405,10 +1405,15 @@ namespace SelveTra
 
             if (p.Start())
             {
+                var output = p.StandardOutput.ReadToEndAsync();
                 //timeout参数，等待指定时间后判断是否结束进程
                 if (!p.WaitForExit(10000))
+                {
+                    p.Kill();
+                    p.Close();
                     return "false";
-                strOutput = p.StandardOutput.ReadToEnd();
+                }
+                strOutput = output.Result;
             }
 
             p.Close();
@@ -1435,10 +1440,15 @@ namespace SelveTra
 
             if (p.Start())
             {
+                var output = p.StandardOutput.ReadToEndAsync();
                 //timeout参数，等待指定时间后判断是否结束进程
                 if (!p.WaitForExit(10000))
+                {
+                    p.Kill();
+                    p.Close();
                     return "false";
-                strOutput = p.StandardOutput.ReadToEnd();
+                }
+                strOutput = output.Result;
             }
 
             p.Close();

@@ -69,8 +69,11 @@ namespace SelveTra.Tests
         public void PingBossFileIsMadeWithTheButtonShown()
         {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SyveTra 2012", "Config");
-            Directory.CreateDirectory(dir);
-            File.Delete(Path.Combine(dir, "PingBossConfig.ini"));
+            // On a first run the program's folder is not there yet
+            if (Directory.Exists(dir))
+            {
+                Directory.Delete(dir, true);
+            }
             Assert.True(PingBossConfig.GetInstance.PingBossShow);
             Assert.Contains("IsShow=true", File.ReadAllText(Path.Combine(dir, "PingBossConfig.ini")));
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using SelveTra.Helper;
@@ -22,6 +23,11 @@ namespace SelveTra.Tests
             };
         }
 
+        private static ResultData Broken(object[] args)
+        {
+            throw new InvalidOperationException("broken");
+        }
+
         [Fact]
         public void CommonCommandRunsInOrderOffThisThreadAndStopsAtTheFirstFailure()
         {
@@ -36,6 +42,13 @@ namespace SelveTra.Tests
             Assert.Equal(new[] { "a@pool!", "b@pool!" }, done);
             Assert.Equal(ReplyPackageResult.timeout, result.ReplyPackageResult);
             Assert.Equal("b", result.ResultMsg);
+
+            // An action that throws ends the chain with a failure, not the result before it
+            finished.Reset();
+            new CommonAsyncCommand(new List<Func<object[], ResultData>> { Step(done, "d", ReplyPackageResult.Success), Broken }, r => { result = r; finished.Set(); }, new object[] { "!" }).Execute();
+            Assert.True(finished.WaitOne(5000));
+            Assert.Equal(ReplyPackageResult.RaiseAnException, result.ReplyPackageResult);
+            Assert.Equal("broken", result.ResultMsg);
         }
 
         [Fact]
@@ -63,6 +76,11 @@ namespace SelveTra.Tests
                 Assert.Equal(tips.Count == 1 ? 1 : 2, begun);
                 Assert.Equal("b", result.ResultMsg);
             }
+            ResultData failed = null;
+            CountdownEvent ended = new CountdownEvent(2);
+            new UIAsyncCommand(new List<Func<object[], ResultData>> { Broken }, new List<string> { "tip" }, r => { failed = r; ended.Signal(); }, null, () => ended.Signal()).Execute();
+            Assert.True(ended.Wait(5000));
+            Assert.Equal(ReplyPackageResult.RaiseAnException, failed.ReplyPackageResult);
         }
 
         private class RecordCmd : ICmd
@@ -103,6 +121,15 @@ namespace SelveTra.Tests
             Assert.Equal(new[] { "1", "2", "3" }, done);
             Assert.NotEqual(Thread.CurrentThread, last.Thread);
             Assert.False(last.Thread.IsAlive);
+
+            // Started again, it waits for commands on a live handle and logs no error
+            string systemLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LctLog", "SystemLog.log");
+            int logged = File.ReadAllText(systemLog).Length;
+            handler.Start();
+            handler.OnCmd(new RecordCmd(done, "4"));
+            handler.Stop();
+            Assert.Equal("4", done[3]);
+            Assert.DoesNotContain("ObjectDisposed", File.ReadAllText(systemLog).Substring(logged));
         }
 
         private class InfoProcessor : BaseWorkThreadProcessor

@@ -18,17 +18,18 @@ namespace SelveTra.Tests
             Assert.Equal(mark + "\n", CommonHelper.ExecCmd("echo " + mark, true));
             Assert.Contains(mark, File.ReadAllText(log));
             Assert.Equal("two\n", CommonHelper.ExecCmd2("echo two"));
-            Assert.Equal("vbs\n", CommonHelper.ExecVBS("/C echo vbs", null));
 
             string script = Path.Combine(Path.GetTempPath(), mark + ".sh");
             File.WriteAllText(script, "#!/bin/sh\necho batch $1\n");
             CommonHelper.ExecCmd("chmod +x " + script);
             Assert.Equal("batch backup\n", CommonHelper.ExecBatch(script, "backup"));
+            Assert.Equal("batch vbs\n", CommonHelper.ExecVBS(script, "vbs"));
             CommonHelper.ExecBatch(script, mark + "batch", true);
             Assert.Contains(mark + "batch", File.ReadAllText(log));
             Task<string> large = Task.Run(() => CommonHelper.ExecCmd("seq 1 30000"));
             Assert.True(large.Wait(10000));
             Assert.Equal(168894, large.Result.Length);
+            Assert.Equal(168894, CommonHelper.ExecCmd2("seq 1 30000").Length);
         }
 
         [Fact]

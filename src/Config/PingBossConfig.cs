@@ -56,8 +56,9 @@ namespace SelveTra.Config
             //判断是否存在config文件,如果不存在则创建
             if (!File.Exists(configFile))
             {
-                // Creates an empty file and closes the handle at once, so the INI helper can write
-                // the default section into it.
+                // Creates the folder and an empty file, closing the handle at once, so the INI helper
+                // can write the default section into it.
+                Directory.CreateDirectory(Path.GetDirectoryName(configFile));
                 using (File.Create(configFile)) ;
 
                 config.PutSetting("ShowPingBoss", "IsShow", "true", configFile);

@@ -106,9 +106,9 @@ namespace SelveTra.Helper
                         panel1.Controls[0].Width = panel1.Width;
                         panel1.Controls[0].Height = panel1.Height / 2;
                         // With Height 501, the first row gets 501/2 = 250. The second row starts
-                        // at 501 - 250 = 251 with height 501 - 250 = 251, so the odd pixel goes to
-                        // the bottom row.
-                        p.Y = panel1.Height - panel1.Controls[0].Height;
+                        // at 250 with height 501 - 250 = 251, so the odd pixel goes to the bottom
+                        // row.
+                        p.Y = panel1.Height / 2;
                         panel1.Controls[1].Location = p;
                         panel1.Controls[1].Width = panel1.Width;
                         panel1.Controls[1].Height = panel1.Height - panel1.Height / 2;
@@ -142,7 +142,7 @@ namespace SelveTra.Helper
                     {
                         // Order is top-left, bottom-left, top-right, bottom-right. With Width 801
                         // and Height 601: control 0 is 400x300 at (0,0), control 1 is 401x301 at
-                        // (0,301), control 2 is 401x300 at (401,0), and control 3 is 401x301 at
+                        // (0,300), control 2 is 401x300 at (401,0), and control 3 is 401x301 at
                         // (401,300).
                         p.X = 0;
                         p.Y = 0;
@@ -150,7 +150,7 @@ namespace SelveTra.Helper
                         panel1.Controls[0].Width = panel1.Width / 2;
                         panel1.Controls[0].Height = panel1.Height / 2;
                         p.X = 0;
-                        p.Y = panel1.Height - panel1.Controls[0].Height;
+                        p.Y = panel1.Height / 2;
                         panel1.Controls[1].Location = p;
                         panel1.Controls[1].Width = panel1.Width - panel1.Width / 2;
                         panel1.Controls[1].Height = panel1.Height - panel1.Height / 2;
@@ -177,7 +177,7 @@ namespace SelveTra.Helper
                         panel1.Controls[0].Width = panel1.Width / 2;
                         panel1.Controls[0].Height = panel1.Height / 2;
                         p.X = 0;
-                        p.Y = panel1.Height - panel1.Controls[0].Height;
+                        p.Y = panel1.Height / 2;
                         panel1.Controls[1].Location = p;
                         panel1.Controls[1].Width = panel1.Width - panel1.Width / 2;
                         panel1.Controls[1].Height = panel1.Height - panel1.Height / 2;
@@ -316,7 +316,7 @@ namespace SelveTra.Helper
                         panel1.Controls[0].Width = panel1.Width / 2;
                         panel1.Controls[0].Height = panel1.Height / 2;
                         p.X = 0;
-                        p.Y = panel1.Height - panel1.Controls[0].Height;
+                        p.Y = panel1.Height / 2;
                         panel1.Controls[1].Location = p;
                         panel1.Controls[1].Width = panel1.Width - panel1.Width / 2;
                         panel1.Controls[1].Height = panel1.Height - panel1.Height / 2;
@@ -343,7 +343,7 @@ namespace SelveTra.Helper
                         panel1.Controls[0].Width = panel1.Width / 2;
                         panel1.Controls[0].Height = panel1.Height / 2;
                         p.X = 0;
-                        p.Y = panel1.Height - panel1.Controls[0].Height;
+                        p.Y = panel1.Height / 2;
                         panel1.Controls[1].Location = p;
                         panel1.Controls[1].Width = panel1.Width - panel1.Width / 2;
                         panel1.Controls[1].Height = panel1.Height - panel1.Height / 2;

@@ -178,7 +178,7 @@ namespace SelveTra.Log
                                 dateTime = dateTime.AddDays(-1 * maxRemainDay);
                                 if (num <= Convert.ToInt32(dateTime.ToString("yyyyMMdd")))
                                 {
-                                    Directory.Delete(AppDomain.CurrentDomain.BaseDirectory + "log\\" + directoryInfo2.Name, recursive: true);
+                                    Directory.Delete(directoryInfo2.FullName, recursive: true);
                                 }
                             }
                             catch (Exception ex)
@@ -194,7 +194,7 @@ namespace SelveTra.Log
                         {
                             if (fileInfo.FullName.Contains("ErrLog.txt") && fileInfo.Length >= 5242880)
                             {
-                                File.Delete(AppDomain.CurrentDomain.BaseDirectory + "log\\" + fileInfo.Name);
+                                File.Delete(fileInfo.FullName);
                                 break;
                             }
                         }

@@ -44,6 +44,7 @@ namespace SelveTra.Other
             //等待线程结束
             _workThread.Join();
             _eventWait.Close();
+            _eventWait = new AutoResetEvent(false);
 
             if (_workThread?.ThreadState == (ThreadState.Background | ThreadState.WaitSleepJoin))
             {

@@ -88,7 +88,7 @@ namespace Nova.LCT.FloorTileScreen.Common
                 }
                 if (section != null && line.Contains('='))
                 {
-                    string[] item = line.Split('=');
+                    string[] item = line.Split(new[] { '=' }, 2);
                     section.Items.Add(new Item(item[0].Trim(), item[1].Trim()));
                 }
             }
