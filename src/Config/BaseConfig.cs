@@ -27,7 +27,7 @@ namespace SelveTra.Config
             // Both fields are set before Init because Init reads the path and, when the file is
             // missing, the default array.
             m_xmlPath = _xmlPath;
-            r = _configArray;
+            m_configArray = _configArray;
             Init();
         }
 
@@ -42,7 +42,7 @@ namespace SelveTra.Config
         /// <summary>
         /// 保存二维数组
         /// </summary>
-        protected string[,] r;
+        protected string[,] m_configArray;
 
         /// <summary>
         /// Defaults are written only when the file does not exist yet. An existing file is loaded
@@ -75,9 +75,9 @@ namespace SelveTra.Config
 
                     // GetUpperBound(0) is the last row index, so every row is written; for a 3-row
                     // array it is 2. Column 0 is the element name and column 1 is its text.
-                    for (int i = 0; i <= r.GetUpperBound(0); i++)
+                    for (int i = 0; i <= m_configArray.GetUpperBound(0); i++)
                     {
-                        WriteElement(r[i, 0], r[i, 1], _xw);
+                        WriteElement(m_configArray[i, 0], m_configArray[i, 1], _xw);
                     }
                     _xw.WriteEndElement();
                     _xw.WriteEndDocument();
