@@ -169,16 +169,15 @@ namespace SelveTra.Log
                     DirectoryInfo[] directories = directoryInfo.GetDirectories();
                     if (directories != null && directories.Length != 0)
                     {
-                        foreach (DirectoryInfo directoryInfo2 in directories)
+                        foreach (DirectoryInfo dayDirectory in directories)
                         {
                             try
                             {
-                                int num = Convert.ToInt32(directoryInfo2.Name.Replace("-", ""));
-                                DateTime dateTime = DateTime.Now;
-                                dateTime = dateTime.AddDays(-1 * maxRemainDay);
-                                if (num <= Convert.ToInt32(dateTime.ToString("yyyyMMdd")))
+                                int day = Convert.ToInt32(dayDirectory.Name.Replace("-", ""));
+                                DateTime dateTime = DateTime.Now.AddDays(-maxRemainDay);
+                                if (day <= Convert.ToInt32(dateTime.ToString("yyyyMMdd")))
                                 {
-                                    Directory.Delete(directoryInfo2.FullName, recursive: true);
+                                    Directory.Delete(dayDirectory.FullName, recursive: true);
                                 }
                             }
                             catch (Exception ex)
@@ -198,16 +197,16 @@ namespace SelveTra.Log
                                 break;
                             }
                         }
-                        catch (Exception ex2)
+                        catch (Exception ex)
                         {
-                            RecordErrorInfo(ex2.ToString());
+                            RecordErrorInfo(ex.ToString());
                         }
                     }
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                RecordErrorInfo(ex3);
+                RecordErrorInfo(ex);
             }
         }
 
