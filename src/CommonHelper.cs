@@ -34,7 +34,7 @@ namespace SelveTra
         {
             byte[] desValue = new byte[2];
             for (int i = 0; i < 2; i++)
-                desValue[i] = (byte)((((int)input) & (0xFF << (i * 8))) >> (i * 8));
+                desValue[i] = (byte)((input & (0xFF << (i * 8))) >> (i * 8));
             return desValue;
         }
         /// <summary>
@@ -94,7 +94,7 @@ namespace SelveTra
         /// <returns>转换后的UInt32值</returns>
         public static uint BuildUInt32(byte b1, byte b2, byte b3, byte b4)
         {
-            return (uint)((((uint)b4 << 8 | b3) << 8 | b2) << 8 | b1);
+            return (((uint)b4 << 8 | b3) << 8 | b2) << 8 | b1;
         }
         /// <summary>
         /// 将三个字节转换为UInt32  ---地磁
@@ -105,7 +105,7 @@ namespace SelveTra
         /// <returns></returns>
         public static uint BuildUInt32(byte b1, byte b2, byte b3)
         {
-            return (uint)((uint)b1 | (uint)(b2 << 8) | (uint)(b3 << 16));
+            return (uint)b1 | (uint)(b2 << 8) | (uint)(b3 << 16);
         }
 
 
@@ -529,9 +529,7 @@ namespace SelveTra
                 //获取另一个表中有，本表中没有的记录；  
                 var oldRows = dtTwo.AsEnumerable().Except(dtOne.AsEnumerable(), DataRowComparer.Default);
                 //如果没有差异，则表示完全相同
-                bool A = newRows.Any();
-                bool B = oldRows.Any();
-                result = !(A | B);
+                result = !(newRows.Any() | oldRows.Any());
             }catch (Exception ex)
             {
                 ex.ToString();
@@ -707,9 +705,7 @@ namespace SelveTra
         {
             System.Text.Encoding chs = System.Text.Encoding.GetEncoding("GBK");
 
-            byte[] array = asciiCodeArray;
-
-            return chs.GetString(array);
+            return chs.GetString(asciiCodeArray);
         }
 
         /// <summary>
@@ -955,9 +951,7 @@ namespace SelveTra
                 builder.Append(' ');
             }
             builder.Append(Convert.ToString(data[data.Length - 1], toBase));
-            string data_content =null;
-            data_content = builder.ToString();
-            logAction(data_content);
+            logAction(builder.ToString());
         }
         /// <summary>
         /// 将uint类型的转换为ip，得到ip字符串
@@ -1373,7 +1367,7 @@ namespace SelveTra
         {
             byte[] desValue = new byte[4];
             for (int i = 0; i < 4; i++)
-                desValue[i] = (byte)((((uint)input) & (0xFF << (i * 8))) >> (i * 8));
+                desValue[i] = (byte)((input & (0xFF << (i * 8))) >> (i * 8));
             return desValue;
         }
 
@@ -1381,7 +1375,7 @@ namespace SelveTra
         {
             byte[] desValue = new byte[8];
             for (int i = 0; i < 8; i++)
-                desValue[i] = (byte)((((ulong)input) & ((ulong)0xFF << (i * 8))) >> (i * 8));
+                desValue[i] = (byte)((input & ((ulong)0xFF << (i * 8))) >> (i * 8));
             return desValue;
         }
 
@@ -1473,9 +1467,9 @@ namespace SelveTra
                 using (Ping ping = new Ping())
                 {
                     int TimeOut = 100;
-                    PingReply Replay = ping.Send(ip, TimeOut);
+                    PingReply reply = ping.Send(ip, TimeOut);
 
-                    if (Replay.Status == IPStatus.Success)
+                    if (reply.Status == IPStatus.Success)
                     {
                         ret = true;
                     }

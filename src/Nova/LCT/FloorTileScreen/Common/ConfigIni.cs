@@ -101,8 +101,8 @@ namespace Nova.LCT.FloorTileScreen.Common
         /// <returns></returns>
         public Item[] GetItems(string fileName, string sectionName)
         {
-            var sections = GetSections(fileName).FirstOrDefault(x => x.Name == sectionName);
-            return sections?.Items?.ToArray();
+            var section = GetSections(fileName).FirstOrDefault(x => x.Name == sectionName);
+            return section?.Items?.ToArray();
         }
 
         /// <summary>
