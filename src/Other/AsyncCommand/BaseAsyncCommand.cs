@@ -23,8 +23,17 @@ namespace SelveTra.Other.AsyncCommand
 
         public void Execute()
         {
-            _asyncWork = new AsyncWork(Worker_DoWork, Worker_RunWorkerCompleted);
+            _asyncWork = new AsyncWork(Worker_DoWork, Worker_Completed);
             _asyncWork.Start();
+        }
+
+        private void Worker_Completed(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                _result = new ResultData() { ReplyPackageResult = ReplyPackageResult.RaiseAnException, ResultMsg = e.Error.Message };
+            }
+            Worker_RunWorkerCompleted(sender, e);
         }
 
         protected abstract void Worker_DoWork(object sender, DoWorkEventArgs e);

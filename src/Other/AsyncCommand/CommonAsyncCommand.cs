@@ -30,10 +30,6 @@ namespace SelveTra.Other.AsyncCommand
         {
             _asyncWork.Stop();
             _asyncWork = null;
-            if (e.Error != null)
-            {
-                _result = new ResultData() { ReplyPackageResult = ReplyPackageResult.RaiseAnException, ResultMsg = e.Error.Message };
-            }
 
             _resultAction.Invoke(_result);
             _result = null;
